@@ -1,0 +1,21 @@
+using UnityEngine;
+
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
+
+namespace GoogleMobileAds.Api {
+  /// <summary>
+  /// Represents the position of an ad view on the screen.
+  /// </summary>
+  public enum AdPosition {
+    /// <summary>
+    /// Positions the ad at the top of the screen.
+    /// </summary>
+    Top = 0,
+    /// <summary>
+    /// Positions the ad at the bottom of the screen.
+    /// </summary>
+    Bottom = 1,
+  }
+}

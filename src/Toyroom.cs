@@ -1,0 +1,96 @@
+using UnityEngine;
+
+public class Toyroom : MonoBehaviour
+{
+	private AudioSource[] sounds;
+	private AudioSource nextSound;
+
+	void Start ()
+	{
+		sounds = GetComponents<AudioSource>();
+		nextSound = sounds [0];
+
+		if (PlayerPrefs.GetString ("puppy").Equals ("2")) {
+			GameObject.Find ("puppy1a").renderer.enabled = false;
+			GameObject.Find ("puppy1b").renderer.enabled = true;
+		}
+
+
+		// Toys, caps, glasses, ribbons and messages are numbered 1 to 6, so i runs 1..6 and each
+		// object name is the prefix plus that digit.
+		for (int i = 1; i < 7; i++) {
+			// int.Parse throws if the saved value is missing or not a number, which stops Start
+			// before later items are set.
+			if (i == int.Parse (PlayerPrefs.GetString ("Cap"))) {
+				GameObject.Find ("cap"+i).renderer.enabled = true;
+			} else {
+				GameObject.Find ("cap"+i).renderer.enabled = false;
+			}
+
+			if (i == int.Parse (PlayerPrefs.GetString ("Optic"))) {
+				GameObject.Find ("optic"+i).renderer.enabled = true;
+			} else {
+				GameObject.Find ("optic"+i).renderer.enabled = false;
+			}
+
+			Debug.Log ("Ribbon1: " + PlayerPrefs.GetString ("Ribbon")) ;
+			if (i == int.Parse (PlayerPrefs.GetString ("Ribbon"))) {
+				Debug.Log ("Ribbon2: " + PlayerPrefs.GetString ("Ribbon"));
+				GameObject.Find ("ribbon"+i).renderer.enabled = true;
+			} else {
+				GameObject.Find ("ribbon"+i).renderer.enabled = false;
+				Debug.Log ("Ribbon3: " + PlayerPrefs.GetString ("Ribbon"));
+			}
+
+		}
+	}
+
+
+	void Update ()
+	{
+		if (Input.GetMouseButtonDown (0)) {
+			Vector2 tapPoint = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
+			RaycastHit2D tapWorldPoint = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(tapPoint), Vector2.zero);
+
+
+			if (tapWorldPoint) {
+
+				if(tapWorldPoint.transform.name.Equals("btnNext")){
+					// LoadLevel does not switch scenes until the end of this frame, so the sound
+					// below still gets started.
+					Application.LoadLevel("gameover");
+					nextSound.Play();
+				}else{
+					string name = tapWorldPoint.transform.name;
+					// The toy number is taken from the last character of the tapped object's name,
+					// so only names ending in a single digit 1 to 6 select a toy.
+					PlayerPrefs.SetString("Toy",name.Substring(name.Length - 1));
+					for(int i=1;i<7;i++){
+
+						if(i==int.Parse(name.Substring(name.Length - 1))){
+							GameObject.Find("toy"+i).renderer.enabled=true;
+							GameObject.Find("message"+i).renderer.enabled=true;
+						}else{
+							GameObject.Find("toy"+i).renderer.enabled=false;
+							GameObject.Find("message"+i).renderer.enabled=false;
+						}
+
+					}
+
+					GameObject.Find("btnNext").renderer.enabled = true;
+
+					// The puppy keeps the variant saved in Start ("b" when "puppy" is "2") and
+					// swaps from pose 1 to pose 2.
+					if (PlayerPrefs.GetString ("puppy").Equals ("2")) {
+						GameObject.Find ("puppy1b").renderer.enabled = false;
+						GameObject.Find ("puppy2b").renderer.enabled = true;
+					} else {
+						GameObject.Find ("puppy1a").renderer.enabled = false;
+						GameObject.Find ("puppy2a").renderer.enabled = true;
+					}
+				}
+			}
+		}
+		
+	}
+}
