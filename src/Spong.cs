@@ -57,6 +57,7 @@ public class Spong : MonoBehaviour {
 			if(Jhag<11)
 			{
 				GameObject.Find ("Jhag-" + Jhag).renderer.enabled = true;
+				PlayerPrefs.SetInt ("Jhag", Jhag);
 				int tmp = Jhag-1;
 				// Hides the previous sprite; at counter 2 this hides "Jhag-1" itself, which the
 				// shower checks for.

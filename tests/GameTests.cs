@@ -65,6 +65,25 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ShowerDropsRinseTheFoamDownToJhag1AndEndTheBath () {
+		Run (new[] { "bath" }.Concat (Shampoo).Concat (Scrub).ToArray ());
+		Assert.Equal (10, PlayerPrefs.GetInt ("Jhag"));
+		int drops = 0;
+		for (int i = 0; i < 100 && PlayerPrefs.GetInt ("Jhag") == 10; i++) {
+			drops = PlayerPrefs.GetInt ("drops");
+			Play.Step ("frames:1");
+		}
+		Assert.Equal (29, drops);
+		Assert.True (Shown ("Jhag-9") && !Shown ("Jhag-10"));
+
+		Play.Step ("frames:400");
+		Assert.True (Shown ("Jhag-1") && Shown ("btnNext") && Shown ("puppy2a"));
+		Assert.False (Shown ("Jhag-9") || Shown ("puppy1a"));
+		Assert.Null (GameObject.Find ("shower"));
+		Assert.DoesNotContain (GameObject.scene, g => g.name == "drop(Clone)");
+	}
+
+	[Fact]
 	public void PuppyTwoTakesTheBSprites () {
 		foreach (var room in new[] { "ribbonroom", "kittyToy" }) {
 			Run (room, "puppy=2", "Cap=2", "Optic=3", "Ribbon=4", "frames:1");
