@@ -82,6 +82,9 @@ public static class Play {
 
 	// Builds a scene; false, with a message, for a level that is not part of this code.
 	public static bool Load (string level) {
+		// The level's objects go, and the sounds they play stop with them.
+		foreach (var sound in GameObject.scene.SelectMany (g => g.GetComponents<AudioSource> ()).Where (s => s.isPlaying))
+			Console.WriteLine ("AudioSource cut off: " + sound.name);
 		if (level != "ribbonroom" && level != "kittyToy" && level != "bath") {
 			Console.WriteLine ("level " + level + " is not part of this code; stopping");
 			return false;
@@ -104,7 +107,7 @@ public static class Play {
 			room.AddComponent<Ribbonroom> ();
 		else
 			room.AddComponent<Toyroom> ();
-		room.AddComponent<AudioSource> ();
+		room.AddComponent<AudioSource> ().clip = new AudioClip { length = 0.3f };
 		for (int i = 1; i < 7; i++) {
 			Sprite ("cap" + i, 0, 1.5f, false);
 			Sprite ("optic" + i, 0, 0.3f, false);

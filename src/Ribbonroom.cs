@@ -8,6 +8,7 @@ public class Ribbonroom : MonoBehaviour {
 
 	private AudioSource[] sounds;
 	private AudioSource nextSound;
+	private bool leaving;
 
 	// Use this for initialization
 	void Start () {
@@ -44,6 +45,10 @@ public class Ribbonroom : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// The level load destroys the sound's object, so the next level loads once the click
+		// sound has played.
+		if (leaving && !nextSound.isPlaying)
+			Application.LoadLevel("kittyToy");
 		if(Input.GetMouseButtonDown(0)){
 			Vector2 objPosition=new Vector2(Input.mousePosition.x,Input.mousePosition.y);
 			
@@ -51,9 +56,7 @@ public class Ribbonroom : MonoBehaviour {
 			if(hit){
 				if (hit.transform.name.Equals("btnNext"))
 				{
-					// The level load is only requested here and happens later, so the sound still
-					// starts playing this frame.
-					Application.LoadLevel("kittyToy");
+					leaving = true;
 					nextSound.Play();
 				}
 				else

@@ -4,6 +4,7 @@ public class Toyroom : MonoBehaviour
 {
 	private AudioSource[] sounds;
 	private AudioSource nextSound;
+	private bool leaving;
 
 	void Start ()
 	{
@@ -48,6 +49,10 @@ public class Toyroom : MonoBehaviour
 
 	void Update ()
 	{
+		// The level load destroys the sound's object, so the next level loads once the click
+		// sound has played.
+		if (leaving && !nextSound.isPlaying)
+			Application.LoadLevel("gameover");
 		if (Input.GetMouseButtonDown (0)) {
 			Vector2 tapPoint = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
 			RaycastHit2D tapWorldPoint = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(tapPoint), Vector2.zero);
@@ -56,9 +61,7 @@ public class Toyroom : MonoBehaviour
 			if (tapWorldPoint) {
 
 				if(tapWorldPoint.transform.name.Equals("btnNext")){
-					// LoadLevel does not switch scenes until the end of this frame, so the sound
-					// below still gets started.
-					Application.LoadLevel("gameover");
+					leaving = true;
 					nextSound.Play();
 				}else{
 					string name = tapWorldPoint.transform.name;

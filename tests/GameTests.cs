@@ -30,18 +30,21 @@ public class GameTests {
 		Assert.Equal ("4", PlayerPrefs.GetString ("Ribbon"));
 
 		Play.Step ("click:btnNext");
+		Play.Step ("frames:20");
 		Assert.Contains ("Application.LoadLevel: kittyToy", output.ToString ());
 		Assert.Contains ("AudioSource.Play", output.ToString ());
+		Assert.DoesNotContain ("cut off", output.ToString ());
 		Assert.Equal ("kittyToy", Play.scene);
 	}
 
 	[Fact]
 	public void ToyRoomShowsSavedRibbonSelectsAToyAndEnds () {
-		Run ("kittyToy", "Cap=2", "Optic=3", "Ribbon=4", "frames:1", "click:btnToy5", "click:btnNext");
+		Run ("kittyToy", "Cap=2", "Optic=3", "Ribbon=4", "frames:1", "click:btnToy5", "click:btnNext", "frames:20");
 		Assert.True (Shown ("ribbon4") && Shown ("cap2") && Shown ("toy5") && Shown ("message5") && Shown ("btnNext") && Shown ("puppy2a"));
 		Assert.False (Shown ("ribbon1") || Shown ("toy1") || Shown ("message1") || Shown ("puppy1a"));
 		Assert.Equal ("5", PlayerPrefs.GetString ("Toy"));
 		Assert.Contains ("Application.LoadLevel: gameover", output.ToString ());
+		Assert.DoesNotContain ("cut off", output.ToString ());
 	}
 
 	[Fact]

@@ -107,8 +107,21 @@ namespace UnityEngine {
 		public Vector2 velocity;
 	}
 
+	public class AudioClip : Object {
+		public float length;
+	}
+
+	// Plays for its clip's length; no sound is made.
 	public class AudioSource : Component {
-		public void Play () => Console.WriteLine ("AudioSource.Play: " + name);
+		public AudioClip clip;
+		float end;
+
+		public bool isPlaying => Time.time < end;
+
+		public void Play () {
+			end = Time.time + (clip == null ? 0 : clip.length);
+			Console.WriteLine ("AudioSource.Play: " + name);
+		}
 	}
 
 	// An orthographic camera that shows ten world units from the bottom of the screen to the top.
@@ -201,6 +214,7 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime => 0.02f;
+		public static float time { get; internal set; }
 	}
 
 	public static class Debug {
@@ -263,6 +277,7 @@ namespace UnityEngine {
 			touching = now;
 			GameObject.scene.RemoveAll (g => g.destroyed);
 			Input.buttonDown = false;
+			Time.time += Time.deltaTime;
 		}
 
 		internal static IEnumerable<GameObject> Colliders () => GameObject.scene.Where (g => g.GetComponent<Collider2D> () != null);
