@@ -50,9 +50,9 @@ public class Ribbonroom : MonoBehaviour {
 		if (leaving && !nextSound.isPlaying)
 			Application.LoadLevel("kittyToy");
 		if(Input.GetMouseButtonDown(0)){
-			Vector2 objPosition=new Vector2(Input.mousePosition.x,Input.mousePosition.y);
+			Vector2 tapPoint=new Vector2(Input.mousePosition.x,Input.mousePosition.y);
 			
-			RaycastHit2D hit= Physics2D.Raycast(Camera.main.ScreenToWorldPoint(objPosition),Vector2.zero);
+			RaycastHit2D hit= Physics2D.Raycast(Camera.main.ScreenToWorldPoint(tapPoint),Vector2.zero);
 			if(hit){
 				if (hit.transform.name.Equals("btnNext"))
 				{
@@ -61,16 +61,16 @@ public class Ribbonroom : MonoBehaviour {
 				}
 				else
 				{		
-					var names=hit.transform.name;
+					var name=hit.transform.name;
 					// Only the final character is kept, so names must end in a digit 1-6;
 					// "ribbon12" would store "2".
-					PlayerPrefs.SetString("Ribbon", names.Substring(names.Length-1));
+					PlayerPrefs.SetString("Ribbon", name.Substring(name.Length-1));
 					for(int x=1;x<7;x++)
 					{			
 						
 						// Any other object hit, without a trailing digit, makes int.Parse throw
 						// here.
-						if(x==int.Parse(names.Substring(names.Length-1)))
+						if(x==int.Parse(name.Substring(name.Length-1)))
 						{
 							GameObject.Find ("ribbon"+x).renderer.enabled=true;
 							GameObject.Find ("message"+x).renderer.enabled=true;

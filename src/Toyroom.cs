@@ -55,16 +55,16 @@ public class Toyroom : MonoBehaviour
 			Application.LoadLevel("gameover");
 		if (Input.GetMouseButtonDown (0)) {
 			Vector2 tapPoint = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
-			RaycastHit2D tapWorldPoint = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(tapPoint), Vector2.zero);
+			RaycastHit2D hit = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(tapPoint), Vector2.zero);
 
 
-			if (tapWorldPoint) {
+			if (hit) {
 
-				if(tapWorldPoint.transform.name.Equals("btnNext")){
+				if(hit.transform.name.Equals("btnNext")){
 					leaving = true;
 					nextSound.Play();
 				}else{
-					string name = tapWorldPoint.transform.name;
+					string name = hit.transform.name;
 					// The toy number is taken from the last character of the tapped object's name,
 					// so only names ending in a single digit 1 to 6 select a toy.
 					PlayerPrefs.SetString("Toy",name.Substring(name.Length - 1));
