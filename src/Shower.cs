@@ -34,8 +34,6 @@ public class Shower : MonoBehaviour {
 		Vector3 targetPos = cam.ScreenToWorldPoint(Input.mousePosition);	
 		
 		Vector3 targetP = new Vector2(targetPos.x,targetPos.y);
-		
-		targetP = new Vector3(targetP.x,targetP.y,targetP.z);
 		transform.position=Vector3.MoveTowards(transform.position, targetP, Time.deltaTime * 30f);		
 
 		// The int overload's upper bound is exclusive, so this picks "drop-pos1" through

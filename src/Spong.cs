@@ -58,10 +58,9 @@ public class Spong : MonoBehaviour {
 			{
 				GameObject.Find ("Jhag-" + Jhag).renderer.enabled = true;
 				PlayerPrefs.SetInt ("Jhag", Jhag);
-				int tmp = Jhag-1;
 				// Hides the previous sprite; at counter 2 this hides "Jhag-1" itself, which the
 				// shower checks for.
-				GameObject.Find ("Jhag-" + tmp).renderer.enabled = false;
+				GameObject.Find ("Jhag-" + (Jhag-1)).renderer.enabled = false;
 				Jhag++;
 			}
 			else
